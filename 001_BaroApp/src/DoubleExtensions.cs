@@ -1,0 +1,16 @@
+using System;
+
+namespace BaroApp
+{
+        public static class DoubleExtensions
+        {
+            /// <summary>
+            /// If min exceeds max, the result is always max. NaN input stays NaN.
+            /// </summary>
+            public static double Clamp(this double self, double min, double max)
+            {
+                return Math.Min(max, Math.Max(self, min));
+            }
+        }
+    
+}
