@@ -1,10 +1,23 @@
 using RALLAVIO.DevicesManager.RallavioCore;
 using Xamarin.Forms;
 
-namespace BaroApp.Elements
+namespace RALLAVIO.Elements
 {   
     public class CustomPicker : Picker
     {
+        public static readonly BindableProperty PlaceholderColorProperty = BindableProperty.Create(nameof(PlaceholderColor), typeof(Color), typeof(CustomPicker), Color.Default);
+        public Color PlaceholderColor
+        {
+            get
+            {
+                return (Color)GetValue(PlaceholderColorProperty);
+            }
+            set
+            {
+                SetValue(PlaceholderColorProperty, value);
+            }
+        }
+
         public static readonly BindableProperty ImageProperty = BindableProperty.Create("Image", typeof(string), typeof(CustomPicker), string.Empty);
         public string Image
         {

@@ -10,5 +10,7 @@ namespace BaroApp.Entities
         public int SayfaNo { get; set; }
         public int SayfaBasinaKayitSayisi { get; set; }
         public int BARO_ID { get; set; }
+        public bool ANASAYFA_ICIN_GETIRILSIN_MI { get; set; }
+        public bool KULLANICI_GIRIS_YAPTI_MI { get; set; }
     }
 }

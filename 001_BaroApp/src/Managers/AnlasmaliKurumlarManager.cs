@@ -24,7 +24,7 @@ namespace BaroApp.Managers
 
                 // Query values are concatenated without URL encoding, so an "&" or "=" inside
                 // iller or ilceler would split into extra parameters.
-                var resultStr = await client.GetAsync(UrlUhap + "MobilAnlasmaliKurumlar?SIFRE=" + mitariaSifre + "&PAGENO=" + AramaInfo.PAGENO.ToString() + "&PAGESIZE=" + AramaInfo.PAGESIZE.ToString() + "&MERKEZ=" + AramaInfo.MERKEZ.ToString() + "&iller=" + AramaInfo.iller + "&ilceler=" + AramaInfo.ilceler + "&SORGUUSTALARI=" + AramaInfo.SORGUUSTALARI.ToString() + "&BARO_ID=" + 42.ToString() + "&MOBILDEN_GELEN_SORGU=" + AramaInfo.MOBILDEN_GELEN_SORGU + "&KULLANICI_GIRIS_YAPTI_MI=" + AramaInfo.KULLANICI_GIRIS_YAPTI_MI.ToString());
+                var resultStr = await client.GetAsync(UrlUhap + "MobilAnlasmaliKurumlar?SIFRE=" + mitariaSifre + "&PAGENO=" + AramaInfo.SayfaNo.ToString() + "&PAGESIZE=" + AramaInfo.SayfaBasinaKayitSayisi.ToString() + "&MERKEZ=" + AramaInfo.MERKEZ.ToString() + "&iller=" + AramaInfo.iller + "&ilceler=" + AramaInfo.ilceler + "&SORGUUSTALARI=" + AramaInfo.SORGUUSTALARI.ToString() + "&BARO_ID=" + 42.ToString() + "&MOBILDEN_GELEN_SORGU=" + AramaInfo.MOBILDEN_GELEN_SORGU + "&KULLANICI_GIRIS_YAPTI_MI=" + AramaInfo.KULLANICI_GIRIS_YAPTI_MI.ToString());
                 var icerikStr = await resultStr.Content.ReadAsStringAsync();
                 var veriStr = JsonConvert.DeserializeObject<AnlasmaliKurumlarSonuc>(icerikStr);
                 // A response body of JSON null makes veriStr null, and the resulting exception

@@ -26,7 +26,7 @@ namespace BaroApp.Managers
                 HttpClient client = await GetClient();
                 ObservableCollection<YayinlarInfo> returnValueCollection;
 
-                var resultStr = await client.GetAsync(UrlUhap + "MobilBaroMedya?SIFRE=API_SIFRE_PLACEHOLDER&PAGENO=" + yayinlarAramaInfo.PAGENO.ToString() + "&PAGESIZE=" + yayinlarAramaInfo.PAGESIZE.ToString() + "&BARO_ID=" + 42.ToString());
+                var resultStr = await client.GetAsync(UrlUhap + "MobilBaroMedya?SIFRE=API_SIFRE_PLACEHOLDER&PAGENO=" + yayinlarAramaInfo.SayfaNo.ToString() + "&PAGESIZE=" + yayinlarAramaInfo.SayfaBasinaKayitSayisi.ToString() + "&BARO_ID=" + 42.ToString() + "&BARO_MEDYA_TURU_ID=" + yayinlarAramaInfo.BARO_MEDYA_TURU_ID);
                 var icerikStr = await resultStr.Content.ReadAsStringAsync();
                 // The items are inside the "Veri" field of the response envelope; if that field is
                 // missing the indexer returns null and ToString throws, which ends in the catch.

@@ -91,10 +91,9 @@ namespace BaroApp.Managers
 
                         if (sonucPropInfo.Name == propertyInfo.Name)
                         {
-                            // A null property value throws here and is rethrown as
-                            // ArgumentNullException.
+                            // A null property value is sent as an empty value.
                             queryStr = queryStr + sonucPropInfo.Name + @"=" +
-                                       sonucPropInfo.GetValue(myObject, null).ToString() + "&";
+                                       sonucPropInfo.GetValue(myObject, null)?.ToString() + "&";
                             break;
                         }
                     }

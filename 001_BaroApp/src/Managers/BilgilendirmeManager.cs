@@ -22,7 +22,7 @@ namespace BaroApp.Managers
 
                 string mitariaSifre = BaseManager.mitariaSifre;
 
-                var resultStr = await client.GetAsync(UrlUhap + "MobilBilgilendirme?SIFRE=" + mitariaSifre + "&PAGENO=" + bilgilendirmeAramaInfo.PAGENO.ToString() + "&PAGESIZE=" + bilgilendirmeAramaInfo.PAGESIZE.ToString() + "&TIPI=" + bilgilendirmeAramaInfo.TIPI.ToString() + "&BARO_ID=" + 42.ToString() + "&ANASAYFA_ICIN_GETIRILSIN_MI=" + bilgilendirmeAramaInfo.ANASAYFA_ICIN_GETIRILSIN_MI.ToString() + "&KULLANICI_GIRIS_YAPTI_MI=" + bilgilendirmeAramaInfo.KULLANICI_GIRIS_YAPTI_MI.ToString());
+                var resultStr = await client.GetAsync(UrlUhap + "MobilBilgilendirme?SIFRE=" + mitariaSifre + "&PAGENO=" + bilgilendirmeAramaInfo.SayfaNo.ToString() + "&PAGESIZE=" + bilgilendirmeAramaInfo.SayfaBasinaKayitSayisi.ToString() + "&TIPI=" + bilgilendirmeAramaInfo.BILGILENDIRME_TURU_ID.ToString() + "&BARO_ID=" + 42.ToString() + "&ANASAYFA_ICIN_GETIRILSIN_MI=" + bilgilendirmeAramaInfo.ANASAYFA_ICIN_GETIRILSIN_MI.ToString() + "&KULLANICI_GIRIS_YAPTI_MI=" + bilgilendirmeAramaInfo.KULLANICI_GIRIS_YAPTI_MI.ToString());
                 var veriStr = await resultStr.Content.ReadAsStringAsync();
                 var returnVal = JsonConvert.DeserializeObject<BilgilendirmeSonuc>(veriStr);
 

@@ -84,8 +84,8 @@ namespace BaroApp.Managers
             {
                 var client = await GetClient();
 
-                // The query comes from FaizHesapGetirAramaInfo through queryOlustur; a null
-                // property throws there and ends in the catch.
+                // The query comes from FaizHesapGetirAramaInfo through queryOlustur, so an unset
+                // FAIZ_ADI is sent empty.
                 var resultStr = await client.GetStringAsync(UrlBuroTek + "Faiz" +
                                                         queryOlustur(typeof(FaizHesapGetirAramaInfo),
                                                             faizGetirAramaInfo));

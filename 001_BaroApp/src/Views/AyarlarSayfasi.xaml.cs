@@ -2,8 +2,6 @@ using System;
 using RALLAVIO.Elements;
 using BaroApp.Entities;
 using BaroApp.Enums;
-using BaroApp.Helpers;
-using BaroApp.Utility;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using BaroApp.COKLUDILDESTEK;
 using BaroApp.Entities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,4 @@
 using RALLAVIO.Elements;
-using RALLAVIO.Models;
 using System;
 using System.Net.Http;
 using Xamarin.Forms;

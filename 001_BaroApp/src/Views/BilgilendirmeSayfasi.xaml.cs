@@ -1,5 +1,4 @@
 using BaroApp.Entities;
-using BaroApp.Logic;
 using BaroApp.Managers;
 using System;
 using System.Collections.Generic;

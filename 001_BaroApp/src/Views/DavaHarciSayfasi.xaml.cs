@@ -3,14 +3,12 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using BaroApp.Elements;
-using BaroApp.Helpers;
 using BaroApp.Enums;
 using System.Net.Http;
 using HtmlAgilityPack;
 using BaroApp.Entities;
 using BaroApp.Managers;
 using Newtonsoft.Json;
-using BaroApp.Lists;
 
 namespace BaroApp.Views
 {	

@@ -3,6 +3,7 @@ using System.Linq;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace BaroApp.Views
 {

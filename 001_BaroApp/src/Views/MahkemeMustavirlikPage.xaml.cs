@@ -1,5 +1,4 @@
 using BaroApp.Entities;
-using BaroApp.ViewModels;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;

@@ -1,14 +1,6 @@
 using BaroApp.Entities;
 using BaroApp.Help;
-using BaroApp.ViewModels;
-using BaroApp.Views.Akss;
 using BaroApp.Views.Anasayfa;
-using BaroApp.Views.GelenEvraklar;
-using BaroApp.Views.KayitGirisIslemler;
-using BaroApp.Views.KendiUyeSayfalari;
-using BaroApp.Views.Rehber;
-using BaroApp.Views.SanalGrup;
-using BaroApp.Views.Services;
 using System;
 using Xamarin.Forms;
 

@@ -1,4 +1,3 @@
-using BaroApp.Datas;
 using BaroApp.Managers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

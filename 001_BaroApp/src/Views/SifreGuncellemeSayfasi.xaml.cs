@@ -5,9 +5,7 @@ using BaroApp.Entities;
 using BaroApp.Views.Popup.IslemSonucIslemOnayEkranlari;
 using BaroApp.Enums;
 using BaroApp.Managers;
-using BaroApp.Data;
 using Plugin.Messaging;
-using Plugin.Settings;
 using Rg.Plugins.Popup.Services;
 
 namespace BaroApp.Views

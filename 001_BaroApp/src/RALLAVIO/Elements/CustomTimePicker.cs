@@ -1,7 +1,7 @@
 using RALLAVIO.DevicesManager.RallavioCore;
 using Xamarin.Forms;
 
-namespace BaroApp.RALLAVIO.Elements
+namespace RALLAVIO.Elements
 {
     /// <summary>
     /// TimePicker that can announce completion through RallavioMessagingCenter.

@@ -2,7 +2,7 @@ using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace BaroApp.RALLAVIO.Elements
+namespace RALLAVIO.Elements
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PagePopupLoading : PopupPage

@@ -1,4 +1,4 @@
-namespace BaroApp.RALLAVIO.Help
+namespace RALLAVIO.Help
 {
     public class StringToDoubleConvertControl
     {

@@ -1,8 +1,8 @@
-using BaroApp.RALLAVIO.Help;
+using RALLAVIO.Help;
 using System;
 using Xamarin.Forms;
 
-namespace BaroApp.RALLAVIO.Mask
+namespace RALLAVIO.Mask
 {
     /// <summary>
     /// Masks phone input while typing. It closes the parenthesis after the fourth character and

@@ -5,7 +5,6 @@ using BaroApp.Enums;
 using BaroApp.Help;
 using PanCardView.EventArgs;
 using PanCardView;
-using BaroApp.Views.Hatirlatmalar;
 using BaroApp.Views.Hesaplama;
 
 namespace BaroApp.Views.Anasayfa

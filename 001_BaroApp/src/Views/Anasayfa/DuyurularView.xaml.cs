@@ -48,7 +48,7 @@ namespace BaroApp.Views.Anasayfa
 
                 BilgilendirmeAramaInfo bilgilendirmeAramaInfo = new BilgilendirmeAramaInfo
                 {
-                    BILGILENDIRME_TURU_ID = (int)EBilgilendirmeTuru.DUYURU,
+                    BILGILENDIRME_TURU_ID = (int)EBilgilendirmeTuru.Duyuru,
                     BARO_ID = 42
                 };
 
@@ -199,7 +199,7 @@ namespace BaroApp.Views.Anasayfa
 
                 BilgilendirmeAramaInfo bilgilendirmeAramaInfo = new BilgilendirmeAramaInfo
                 {
-                    BILGILENDIRME_TURU_ID = (int)EBilgilendirmeTuru.HABER,
+                    BILGILENDIRME_TURU_ID = (int)EBilgilendirmeTuru.Haber,
                     BARO_ID = 42
                 };
 

@@ -1,7 +1,6 @@
 using RALLAVIO.Elements;
 using BaroApp.Entities;
 using BaroApp.Enums;
-using BaroApp.Helpers;
 using BaroApp.Help;
 using BaroApp.Managers;
 using BaroApp.Views.Popup.IslemSonucIslemOnayEkranlari;
@@ -57,7 +56,7 @@ namespace BaroApp.Views.BaroLevhasi
                 SOYADI = entrySoyadi.Text,
                 sayfaBasinaKayitSayisi = 10000,
                 sayfaNo = 1,
-                SORGU_TIPI = (int)BaroLevhasiSorguTipiEnum.AVUKAT,
+                SORGU_TIPI = (int)SellaTroLevhasiSorgulamaTipi.Avukat,
                 MOBILDEN_GELEN_SORGU = true,
                 KULLANICI_GIRIS_YAPTI_MI = BeniHatirlaAyarlari.kullaniciGirisYaptiMi
             };
@@ -78,29 +77,29 @@ namespace BaroApp.Views.BaroLevhasi
                         foreach (var s in App.BaroGizlilikTercihleri)
                         {
                             //Seçeneğe göre ilgili alan gösterilir
-                            if (s.BARO_TERCIH_SECENEK_ID == (int)BaroTercihSecenekEnum.Uyeler)
+                            if (s.BARO_TERCIH_SECENEK_ID == (int)EBarotercihSecenekleri.SadeceLoginOlanKisilereGosterilsin)
                             {
-                                if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTuru.CepTelefonu)
+                                if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiCepTelefonBilgisiGoster)
                                 {
                                     item.CEP_TELEFONU = "Cep telefonu bilgisi için üye girişi yapınız.";
                                 }
-                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTuru.FotografGoster)
+                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiAvukatResimGoster)
                                 {
                                     item.RESIM = "Cep telefonu bilgisi için üye girişi yapınız.";
                                 }
-                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTuru.KimlikNo)
+                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiSicilNumarasiGoster)
                                 {
                                     item.AVUKAT_SICIL_NO = "Avukat Sicil Numarası için üye girişi yapınız.";
                                 }
-                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTuru.IsTelefonu)
+                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiIsTelefonBilgisiGoster)
                                 {
                                     item.IS_TELEFONU = "İş telefonu bilgisi için üye girişi yapınız.";
                                 }
-                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTuru.Eposta)
+                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiEMailGoster)
                                 {
                                     item.E_POSTA = "E posta bilgisi için üye girişi yapınız.";
                                 }
-                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTuru.Adres)
+                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiAdresGoster)
                                 {
                                     item.ADRES = "Adres bilgisi için üye girişi yapınız.";
                                 }
@@ -108,11 +107,11 @@ namespace BaroApp.Views.BaroLevhasi
                             //Seçeneğe göre ilgili alan gösterilir
                             else
                             {
-                                if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTuru.CepTelefonu)
+                                if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiCepTelefonBilgisiGoster)
                                     item.CEP_TELEFONU = !string.IsNullOrEmpty(item.CEP_TELEFONU)
                                         ? "0" + item.CEP_TELEFONU
                                         : string.Empty;
-                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTuru.IsTelefonu)
+                                else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiIsTelefonBilgisiGoster)
                                     item.IS_TELEFONU = !string.IsNullOrEmpty(item.IS_TELEFONU)
                                         ? "0" + item.IS_TELEFONU
                                         : string.Empty;
@@ -163,7 +162,7 @@ namespace BaroApp.Views.BaroLevhasi
             BaroLevhasiInfo info = selectedBarolari as BaroLevhasiInfo;
 
 
-            if (App.BaroGizlilikTercihleri.SingleOrDefault(s => s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTuru.FotografGoster).BARO_TERCIH_SECENEK_ID == (int)BaroTercihSecenekEnum.Uyeler)
+            if (App.BaroGizlilikTercihleri.SingleOrDefault(s => s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiAvukatResimGoster).BARO_TERCIH_SECENEK_ID == (int)EBarotercihSecenekleri.SadeceLoginOlanKisilereGosterilsin)
             {
                 if (App.aktifKullaniciBilgisi == null)
                 {

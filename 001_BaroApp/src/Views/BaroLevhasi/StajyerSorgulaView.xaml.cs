@@ -5,10 +5,8 @@ using BaroApp.Entities;
 using BaroApp.Enums;
 using BaroApp.Help;
 using BaroApp.Managers;
-using BaroApp.Services;
 using BaroApp.Views.Popup;
 using BaroApp.Views.Popup.IslemSonucIslemOnayEkranlari;
-using BaroApp.Views.Popup.MobilIslemIslemOnayEkranlari;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -112,7 +112,7 @@ namespace BaroApp.Views.Etkinlik
             if (secilenItem != null)
             {
                 new EtkinlikDetaySayfasi(secilenItem);
-                await Navigation.PushModalAsync(new Views.Etkinlik.EtkinlikDetaySayfasi(secilenItem));
+                await Navigation.PushModalAsync(new EtkinlikDetaySayfasi(secilenItem));
                 // Clearing the selection lets the same card be tapped again; it also raises this
                 // handler with null, which the check above ignores.
                 lstvwEtkinlikler.SelectedItem = null;

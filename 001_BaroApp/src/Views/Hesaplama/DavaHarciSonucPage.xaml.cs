@@ -1,12 +1,9 @@
 using System;
-using BaroApp.CommonCL;
 using BaroApp.Entities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BaroApp.Controls;
 using BaroApp.Views.Menu;
 using BaroApp.Enums;
-using static BaroApp.Entities.Models.Muhasebe;
 
 namespace BaroApp.Views.Hesaplama
 {

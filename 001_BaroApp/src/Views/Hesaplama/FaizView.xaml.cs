@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BaroApp.RALLAVIO.DevicesManager.Manager;
+using RALLAVIO.DevicesManager.Manager;
 using BaroApp.Entities;
 using BaroApp.Enums;
 using BaroApp.Managers;

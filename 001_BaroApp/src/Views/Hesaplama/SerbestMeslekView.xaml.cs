@@ -116,7 +116,7 @@ namespace BaroApp.Views.Hesaplama
         {
             // Setting Text here raises TextChanged again; this settles only if the formatter
             // returns its input unchanged once it is already formatted.
-            entryUcret.Text = BaroApp.RALLAVIO.DevicesManager.Manager.ParaFormat.ParaFormati(entryUcret.Text);
+            entryUcret.Text = RALLAVIO.DevicesManager.Manager.ParaFormat.ParaFormati(entryUcret.Text);
         }
 
         #endregion

@@ -1,9 +1,8 @@
-using BaroApp.RALLAVIO.DevicesManager.Manager;
+using RALLAVIO.DevicesManager.Manager;
 using BaroApp.Entities;
 using BaroApp.Enums;
 using BaroApp.Managers;
 using BaroApp.Views.Popup.IslemSonucIslemOnayEkranlari;
-using Plugin.Settings;
 using Rg.Plugins.Popup.Services;
 using System;
 using Xamarin.Essentials;

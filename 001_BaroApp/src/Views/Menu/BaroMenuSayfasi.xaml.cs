@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 using RALLAVIO.Help;
 
-using BaroApp.Views.Loading;
 using BaroApp.Views.Anasayfa;
 using BaroApp.Views.Duyurular;
 using BaroApp.Views.Mevzuat;

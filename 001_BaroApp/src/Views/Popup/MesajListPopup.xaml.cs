@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Rg.Plugins.Popup.Animations;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BaroApp.Localize;
 using Rg.Plugins.Popup.Enums;
 using RALLAVIO.DevicesManager.RallavioCore;
 using System.Threading.Tasks;

@@ -1,7 +1,5 @@
 using RALLAVIO.Elements;
 using BaroApp.Enums;
-using BaroApp.Models;
-using BaroApp.Views.AvukatKurullari;
 using BaroApp.Views.Duyurular;
 using BaroApp.Views.Menu;
 using System;

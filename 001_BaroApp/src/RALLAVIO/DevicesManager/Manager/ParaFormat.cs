@@ -1,6 +1,6 @@
 using System;
 
-namespace BaroApp.RALLAVIO.DevicesManager.Manager
+namespace RALLAVIO.DevicesManager.Manager
 {
     public class ParaFormat
     {

@@ -8,12 +8,12 @@ namespace RALLAVIO.DevicesManager.Model
     /// </summary>
     public class DevicesPropertiesModel
     {
-        public static decimal Density { get; set; }
-        public static decimal WidthPixels { get; set; }
-        public static decimal HeightPixels { get; set; }
-        public static decimal HeightDpi { get; set; }
-        public static decimal WidthDpi { get; set; }
-        public static decimal XDpi { get; set; }
-        public static decimal YDpi { get; set; }
+        public static float Density { get; set; }
+        public static float WidthPixels { get; set; }
+        public static float HeightPixels { get; set; }
+        public static float HeightDpi { get; set; }
+        public static float WidthDpi { get; set; }
+        public static float XDpi { get; set; }
+        public static float YDpi { get; set; }
     }
 }

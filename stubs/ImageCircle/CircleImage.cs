@@ -1,0 +1,24 @@
+// Stand-in for the Xam.Plugins.Forms.ImageCircle package (not served by NuGet here): an Image
+// with the border properties the app sets; the circle itself is the renderer's work.
+using Xamarin.Forms;
+
+namespace ImageCircle.Forms.Plugin.Abstractions
+{
+    public class CircleImage : Image
+    {
+        public static readonly BindableProperty BorderColorProperty = BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(CircleImage), Color.White);
+        public static readonly BindableProperty BorderThicknessProperty = BindableProperty.Create(nameof(BorderThickness), typeof(float), typeof(CircleImage), 0f);
+
+        public Color BorderColor
+        {
+            get { return (Color)GetValue(BorderColorProperty); }
+            set { SetValue(BorderColorProperty, value); }
+        }
+
+        public float BorderThickness
+        {
+            get { return (float)GetValue(BorderThicknessProperty); }
+            set { SetValue(BorderThicknessProperty, value); }
+        }
+    }
+}
