@@ -19,6 +19,22 @@ namespace BaroApp.Managers
         public const int baroId = 42;
         public static KullaniciInfo aktifKullanici;
         public static KullaniciBuroInfo aktifBuroKullanici;
+
+        /// <summary>
+        /// The setting BARO_API_URL, when the environment has it, points the app at another
+        /// server: "http://127.0.0.1:5080/" gives ".../api/" for UrlUhap and UrlBuroTek and
+        /// ".../api/FM/" for UrlGetir.
+        /// </summary>
+        static BaseManager()
+        {
+            string sunucu = Environment.GetEnvironmentVariable("BARO_API_URL");
+            if (!string.IsNullOrEmpty(sunucu))
+            {
+                UrlUhap = sunucu + "api/";
+                UrlBuroTek = sunucu + "api/";
+                UrlGetir = sunucu + "api/FM/";
+            }
+        }
         /// <summary>
         /// A new HttpClient is created on every call, so headers added by one caller, such as
         /// AUTH_TOKEN, do not leak into other requests.

@@ -4,6 +4,8 @@ using System;
 using Java.IO;
 using System.IO;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BaroApp.Droid.DevicesManager.MediaService))]
+
 namespace BaroApp.Droid.DevicesManager
 {
     public class MediaService : IMediaService

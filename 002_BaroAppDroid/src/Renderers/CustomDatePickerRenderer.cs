@@ -9,7 +9,10 @@ using Android.Content.Res;
 using Android.Graphics;
 using Android.OS;
 using Android.Widget;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+
+[assembly: ExportRenderer(typeof(CustomDatePicker), typeof(BaroApp.Droid.Renderers.CustomDatePickerRenderer))]
 
 namespace BaroApp.Droid.Renderers
 {

@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(CustomWebView), typeof(BaroApp.Droid.Renderers.CustomWebViewRenderer))]
+
 namespace BaroApp.Droid.Renderers
 {
     public class CustomWebViewRenderer : WebViewRenderer

@@ -3,6 +3,8 @@ using Xamarin.Forms.Platform.Android;
 using Android.Widget;
 using Android.Graphics;
 
+[assembly: ExportRenderer(typeof(Xamarin.Forms.Button), typeof(BaroApp.Droid.Renderers.FontawesomeButtonRenderer))]
+
 
 namespace BaroApp.Droid.Renderers
 {

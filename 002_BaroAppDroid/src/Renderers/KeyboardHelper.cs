@@ -4,6 +4,8 @@ using Android.Content;
 using Android.Views.InputMethods;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(BaroApp.Droid.Renderers.KeyboardHelper))]
+
 namespace BaroApp.Droid.Renderers
 {
     public class KeyboardHelper :IKeyboardHelper

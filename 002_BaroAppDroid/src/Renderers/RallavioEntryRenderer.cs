@@ -9,6 +9,9 @@ using Android.Views;
 using Android.Runtime;
 using Android.Views.InputMethods;
 using Android.Content;
+using BaroApp.Elements;
+
+[assembly: ExportRenderer(typeof(RallavioEntry), typeof(BaroApp.Droid.Renderers.RallavioEntryRenderer))]
 
 namespace BaroApp.Droid.Renderers
 {
