@@ -610,7 +610,7 @@ namespace Android.Webkit
 
     /// <summary>
     /// There is no renderer: a page's content height is estimated from its text, 20 pixels a
-    /// line of 40 characters.
+    /// line of 40 characters. A page finishes loading after the call that loads it, as on a phone.
     /// </summary>
     public class WebView : Android.Views.View
     {
@@ -629,7 +629,7 @@ namespace Android.Webkit
         {
             var text = System.Text.RegularExpressions.Regex.Replace(data ?? string.Empty, "<[^>]*>", string.Empty);
             ContentHeight = (text.Length / 40 + 1) * 20;
-            client.OnPageFinished(this, baseUrl);
+            System.Threading.SynchronizationContext.Current.Post(_ => client.OnPageFinished(this, baseUrl), null);
         }
     }
 }

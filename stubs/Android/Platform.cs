@@ -25,7 +25,7 @@ namespace Xamarin.Forms.Platform.Android
     public sealed class MainThread : SynchronizationContext
     {
         readonly BlockingCollection<(SendOrPostCallback, object)> queue = new BlockingCollection<(SendOrPostCallback, object)>();
-        readonly Thread thread = Thread.CurrentThread;
+        Thread thread = Thread.CurrentThread;
         long lastWork = Stopwatch.GetTimestamp();
         static int httpInFlight;
 
@@ -73,6 +73,10 @@ namespace Xamarin.Forms.Platform.Android
         {
             var started = Stopwatch.StartNew();
             lastWork = Stopwatch.GetTimestamp();
+            // The thread that runs the loop is the main thread.
+            thread = Thread.CurrentThread;
+            SetSynchronizationContext(this);
+            Platform.Refresh();
             while (started.ElapsedMilliseconds < maxWaitMs)
             {
                 if (queue.TryTake(out var work, 20))
@@ -90,7 +94,10 @@ namespace Xamarin.Forms.Platform.Android
                 }
                 else if (Volatile.Read(ref httpInFlight) == 0 && Stopwatch.GetElapsedTime(lastWork).TotalMilliseconds >= quietMs)
                 {
-                    return;
+                    // Work done outside the loop (a touch) may have changed the pages too.
+                    Platform.Refresh();
+                    if (queue.Count == 0)
+                        return;
                 }
             }
         }
@@ -347,6 +354,10 @@ namespace Xamarin.Forms.Platform.Android
             {
                 AddShown(navigation.CurrentPage, pages);
             }
+            else if (page is TabbedPage tabbed && tabbed.CurrentPage != null)
+            {
+                AddShown(tabbed.CurrentPage, pages);
+            }
         }
 
         /// <summary>
@@ -391,7 +402,7 @@ namespace Xamarin.Forms.Platform.Android
             }
             else if (element is ViewCell cell)
                 children = cell.View != null ? new Element[] { cell.View } : new Element[0];
-            else if (element is MasterDetailPage || element is NavigationPage)
+            else if (element is MasterDetailPage || element is NavigationPage || element is TabbedPage)
                 children = new Element[0];
             else
                 children = ((IElementController)element).LogicalChildren.ToList();

@@ -33,9 +33,11 @@ namespace Launcher
                 Console.Write(screen.Draw());
                 Console.Write("> ");
                 var command = Console.ReadLine();
-                if (command == null || command.Trim() == "quit" || activity.IsFinishing)
+                if (command == null || command.Trim() == "quit")
                     return 0;
                 Console.WriteLine(screen.Do(command.Trim()));
+                if (activity.IsFinishing)
+                    return 0;
             }
         }
 

@@ -36,7 +36,7 @@ namespace Launcher
             var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
             if (popup != null)
                 return new List<Page> { popup };
-            return pages.Where(p => !(p is NavigationPage) && !(p is MasterDetailPage)).ToList();
+            return pages.Where(p => !(p is NavigationPage) && !(p is MasterDetailPage) && !(p is TabbedPage)).ToList();
         }
 
         public string Draw()
@@ -299,18 +299,27 @@ namespace Launcher
             var own = Text(root);
             if (own != null && (own == target || own == "<" + target + ">" || own == "[ " + target + " ]"))
             {
-                switch (root)
-                {
-                    case Button button:
-                        button.SendClicked();
-                        return true;
-                    case ImageButton imageButton:
-                        imageButton.SendClicked();
-                        return true;
-                }
                 for (var element = root as View; element != null; element = element.Parent as View)
                 {
-                    var tap = element.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+                    // A later child of a grid lying over the element's cell is on top of it and
+                    // takes the touch.
+                    var above = (element.Parent as Grid)?.Children.SkipWhile(c => c != element).Skip(1).LastOrDefault(c => c.IsVisible && Tappable(c) != null && Covers(c, element));
+                    if (above != null)
+                    {
+                        Tappable(above).SendTapped(above);
+                        return true;
+                    }
+                    if (element == root && root is Button button)
+                    {
+                        button.SendClicked();
+                        return true;
+                    }
+                    if (element == root && root is ImageButton imageButton)
+                    {
+                        imageButton.SendClicked();
+                        return true;
+                    }
+                    var tap = Tappable(element);
                     if (tap != null)
                     {
                         tap.SendTapped(element);
@@ -321,6 +330,17 @@ namespace Launcher
             }
             var children = root is ViewCell cell ? new Element[] { cell.View } : ((IElementController)root).LogicalChildren.ToArray();
             return children.Where(c => c != null).Any(c => TapIn(c, target));
+        }
+
+        static TapGestureRecognizer Tappable(View view)
+        {
+            return view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+        }
+
+        static bool Covers(View above, View below)
+        {
+            return Grid.GetRow(above) <= Grid.GetRow(below) && Grid.GetRow(below) < Grid.GetRow(above) + Grid.GetRowSpan(above)
+                && Grid.GetColumn(above) <= Grid.GetColumn(below) && Grid.GetColumn(below) < Grid.GetColumn(above) + Grid.GetColumnSpan(above);
         }
 
         string Set(string name, string value)

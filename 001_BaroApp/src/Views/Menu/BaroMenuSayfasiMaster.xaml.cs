@@ -91,6 +91,7 @@ namespace BaroApp.Views.Menu
             if (item.MENU_ID == 1000)
             {
                 BeniHatirlaAyarlari.kullaniciGirisYaptiMi = false;
+                App.aktifKullaniciBilgisi = null;
                 // Removing the item hides logout until a new instance is built after the next
                 // login.
                 MenuItems.Remove(MenuItems.First(x => x.MENU_ID == 1000));

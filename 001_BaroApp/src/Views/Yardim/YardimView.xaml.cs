@@ -1,4 +1,5 @@
 using BaroApp.Entities;
+using RALLAVIO.DevicesManager.RallavioCore;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -27,6 +28,8 @@ namespace BaroApp.Views.Yardim
             // Font sizes scale with EkranBoy: at 800 the question gets 18.4 and the answer 16.
             YardimSorusu.FontSize = App.ekranAyarlari.EkranBoy * 0.023;
             YardimCevap.FontSize = App.ekranAyarlari.EkranBoy * 0.020;
+            // An item that opens sends its ID under "YardimAc", so the other open items close.
+            MessagingCenter.Subscribe<RallavioMessagingCenter, string>(this, "YardimAc", (s, ID) => AciksaKapat(ID));
         }
 
         void TapGestureRecognizer_Tapped(System.Object sender, System.EventArgs e)
@@ -45,6 +48,7 @@ namespace BaroApp.Views.Yardim
                 stack.BackgroundColor = Color.WhiteSmoke;
                 AcKapatIcon.Source = "gri_ok_asagi.png";
                 YardimCevap.IsVisible = true;
+                new RallavioMessagingCenter().RallavioSend(yardimInfo.YARDIM_ID.ToString(), "YardimAc");
 
 
             }
