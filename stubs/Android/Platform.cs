@@ -69,7 +69,7 @@ namespace Xamarin.Forms.Platform.Android
         /// nothing run for quietMs (the longest delay the app waits between steps), or until
         /// maxWait has passed.
         /// </summary>
-        public void RunUntilIdle(int quietMs = 400, int maxWaitMs = 15000)
+        public void RunUntilIdle(int quietMs = 500, int maxWaitMs = 15000)
         {
             var started = Stopwatch.StartNew();
             lastWork = Stopwatch.GetTimestamp();

@@ -54,7 +54,7 @@ namespace Launcher
                 {
                     assembly = Assembly.LoadFrom(file);
                 }
-                catch (BadImageFormatException)
+                catch (Exception e) when (e is BadImageFormatException || e is FileLoadException)
                 {
                     continue;
                 }

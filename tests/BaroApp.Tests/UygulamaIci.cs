@@ -23,7 +23,6 @@ namespace BaroApp.Tests
             if (etkinlik == null)
             {
                 CihazDizini = Directory.CreateTempSubdirectory("baro-ici-").FullName;
-                Environment.SetEnvironmentVariable("BARO_API_URL", sunucu.Adres);
                 Environment.SetEnvironmentVariable("BARO_DEVICE_DIR", CihazDizini);
                 CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("tr-TR");
                 new MainThread();
