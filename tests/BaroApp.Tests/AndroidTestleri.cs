@@ -156,7 +156,9 @@ namespace BaroApp.Tests
         public void KodunAcmadigiEkranlar_AcildigindaCalisir()
         {
             var ekran = new Launcher.Screen(Forms.Context as Android.App.Activity);
-            System.Threading.Tasks.Task.Run(() => Managers.KullaniciManager.KullaniciGiris(new KullaniciParametreInfo { kullaniciAdi = "11111111110", sifre = "Baro1234" })).Wait();
+            var giris = Managers.KullaniciManager.KullaniciGiris(new KullaniciParametreInfo { kullaniciAdi = "11111111110", sifre = "Baro1234" });
+            UygulamaIci.Bekle();
+            Assert.True(giris.IsCompleted);
             var kriter = new BaroLevhasiAramaInfo { ADI = "Ahmet", SORGU_TIPI = 3, KULLANICI_GIRIS_YAPTI_MI = true };
             var sayfalar = new (Func<Page>, string)[]
             {

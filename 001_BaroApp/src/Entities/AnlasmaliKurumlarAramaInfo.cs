@@ -1,8 +1,7 @@
 namespace BaroApp.Entities
 {
     /// <summary>
-    /// Contracted institution search with paging. Null iller and ilceler mean every province and
-    /// district.
+    /// Contracted institution search with paging and its region filters.
     /// </summary>
     public class AnlasmaliKurumlarAramaInfo
     {
