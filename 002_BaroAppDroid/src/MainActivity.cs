@@ -8,7 +8,7 @@ using Xamarin.Forms.Platform.Android;
 
 namespace BaroApp.Droid
 {
-    [Activity(Label = "Baro", Icon = "@drawable/icon", Theme = "@style/MainTheme", MainLauncher = true, ConfigChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
+    [Activity(Label = "Baro", Icon = "@drawable/icon", MainLauncher = true, ConfigChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
     public class MainActivity : FormsAppCompatActivity
     {
         /// <summary>
