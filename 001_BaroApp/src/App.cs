@@ -169,8 +169,8 @@ namespace BaroApp
             }
             catch (Exception)
             {
-
-
+                // A failed removal clears the flag too, so the popup can be shown again.
+                _acikPopupVar = false;
             }
         }
 

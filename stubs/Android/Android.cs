@@ -30,8 +30,6 @@ namespace Android.App
 
         public Android.Views.Window Window => window;
 
-        public Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
-
         public Activity()
         {
             window.Activity = this;
@@ -77,6 +75,8 @@ namespace Android.Content
         public Android.Content.Res.AssetManager Assets { get; } = new Android.Content.Res.AssetManager();
 
         public ContentResolver ContentResolver { get; } = new ContentResolver();
+
+        public Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
 
         /// <summary>
         /// Only the input method service is there.
@@ -445,6 +445,9 @@ namespace Android.Graphics
         {
             if (src.IsRecycled)
                 throw new InvalidOperationException("Can't call getPixels() on a recycled bitmap");
+            // As on Android, scaling to the bitmap's own size hands back the same bitmap.
+            if (src.Width == dstWidth && src.Height == dstHeight)
+                return src;
             return new Bitmap(dstWidth, dstHeight);
         }
 
@@ -455,6 +458,8 @@ namespace Android.Graphics
 
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
+            if (IsRecycled)
+                throw new InvalidOperationException("Can't compress a recycled bitmap");
             var row = new byte[1 + Width * 3];
             using (var raw = new MemoryStream())
             {

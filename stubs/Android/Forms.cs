@@ -60,6 +60,14 @@ namespace Xamarin.Forms.Platform.Android
         public TElement NewElement { get; }
     }
 
+    public static class ContextExtensions
+    {
+        public static double FromPixels(this global::Android.Content.Context self, double pixels)
+        {
+            return pixels / self.Resources.DisplayMetrics.Density;
+        }
+    }
+
     public static class ColorExtensions
     {
         public static global::Android.Graphics.Color ToAndroid(this Color self)

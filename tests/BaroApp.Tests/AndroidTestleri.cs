@@ -12,7 +12,6 @@ using BaroApp.Views;
 using BaroApp.Views.Duyurular;
 using RALLAVIO.DevicesManager.Interface;
 using RALLAVIO.Elements;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -32,23 +31,9 @@ namespace BaroApp.Tests
             UygulamaIci.Baslat(sunucu);
         }
 
-        static T Goster<T>(T sayfa) where T : Page
-        {
-            Application.Current.MainPage.Navigation.PushModalAsync(sayfa);
-            UygulamaIci.Bekle();
-            return sayfa;
-        }
+        static T Goster<T>(T sayfa) where T : Page => UygulamaIci.Goster(sayfa);
 
-        /// <summary>
-        /// Closes the page that Goster opened, and the popups it left.
-        /// </summary>
-        static void Kapat()
-        {
-            Application.Current.MainPage.Navigation.PopModalAsync();
-            foreach (var popup in PopupNavigation.Instance.PopupStack.ToList())
-                PopupNavigation.Instance.RemovePageAsync(popup);
-            UygulamaIci.Bekle();
-        }
+        static void Kapat() => UygulamaIci.Kapat();
 
         static TRenderer Renderer<TRenderer>(Page sayfa, Func<VisualElement, bool> secim) where TRenderer : class
         {
@@ -92,6 +77,11 @@ namespace BaroApp.Tests
             var renderer = (CustomWebViewRenderer)Platform.GetRenderer(web);
             Assert.Equal(60, renderer.Control.ContentHeight);
             Assert.Equal(60, web.HeightRequest);
+            // A page loaded in a view 1080 pixels wide, at density 3, is 360 units wide.
+            renderer.Control.Width = 1080;
+            web.Source = new HtmlWebViewSource { Html = "<p>Yeni</p>" };
+            UygulamaIci.Bekle();
+            Assert.Equal(360, web.WidthRequest);
             web.ZoomInLevel = 150;
             Assert.Equal(150, web.ZoomOutLevel);
             Assert.Equal(150, renderer.Control.Settings.TextZoom);
@@ -132,6 +122,10 @@ namespace BaroApp.Tests
             var servis = DependencyService.Get<IMediaService>();
             Assert.Equal((80, 60), Boyut(servis.ResizeImage(Png(400, 300), 80, 80)));
             Assert.Equal((60, 80), Boyut(servis.ResizeImage(Png(300, 400), 80, 80)));
+            // An image already of the target size is handed back as a new image, not as nothing.
+            var dosya = Path.Combine(UygulamaIci.CihazDizini, "ayni.png");
+            File.WriteAllBytes(dosya, Png(80, 60));
+            Assert.Equal((80, 60), Boyut(servis.ResizeImage(dosya, 80, 80)));
             var resimDegil = new byte[] { 1, 2, 3 };
             Assert.Same(resimDegil, servis.ResizeImage(resimDegil, 80, 80));
             Assert.Empty(servis.ResizeImage(Path.Combine(UygulamaIci.CihazDizini, "yok.png"), 80, 80));
@@ -169,7 +163,7 @@ namespace BaroApp.Tests
                 (() => new HesaplamaFaizSayfasi(), "[pckrFaizTipi]"),
                 (() => new HesaplamaSerbestMeslekSayfasi(), "[pckrHesapAracTipi]"),
                 (() => new DavaHarciSayfasi(), "[pckrMahkemeTuru]"),
-                (() => new DavaHarciSonucSayfasi(new DavaHarciveGiderAvansiInfo { TOPLAM_DAVA_HARCI = 12.5m }, 1), "12,5 TL"),
+                (() => new DavaHarciSonucSayfasi(new DavaHarciveGiderAvansiInfo { TOPLAM_DAVA_HARCI = 12.5m }, 1), "\n0 TL\n12,5 TL"),
                 (() => new AvukatSonucSayfasi(kriter), "Ahmet Yılmaz"),
                 (() => new StajyerSonucSayfasi(new BaroLevhasiAramaInfo { ADI = "Zeynep", SORGU_TIPI = 1 }), "Zeynep Kaya"),
                 (() => new BaroHakkindaDetayAcSayfasi(new BaroHakkindaDetayInfo { SABIT_BILGI_TUR_ADI = "Tarihçe", SABIT_BILGI_ICERIK = "<p>Kuruluş</p>" }), "Kuruluş"),

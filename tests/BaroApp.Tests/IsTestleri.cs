@@ -118,6 +118,8 @@ namespace BaroApp.Tests
                 telefon.Komut("set entryAdi ");
                 telefon.Komut("set entryBaro 1003");
                 Assert.Contains("- İsmail Çelik", telefon.Komut("tap Sorgula"));
+                telefon.Komut("set entryBaro 99999999999");
+                Assert.Contains("<carpi.png>\nValue was either too large or too small for an Int32.", telefon.Komut("tap Sorgula"));
             }
         }
 
@@ -156,6 +158,11 @@ namespace BaroApp.Tests
                 GirisYap(telefon, "11111111110", "Baro1234");
                 telefon.Komut("tap Baro Levhası");
                 telefon.Komut("tap Stajyer Sorgula");
+                Assert.Contains("[entryAdi]  (Stajyer Adı)", telefon.Komut("set entryAdi Ali_"));
+                telefon.Komut("set entryBaro 99999999999");
+                Assert.Contains("<carpi.png>\nValue was either too large or too small for an Int32.", telefon.Komut("tap Sorgula"));
+                telefon.Komut("tap Tamam");
+                telefon.Komut("set entryBaro ");
                 telefon.Komut("set entrySoyadi a");
                 var ekran = telefon.Komut("tap Sorgula");
                 Assert.Contains("- Zeynep Kaya | <foto_gor.png> | <telefon.png> | <mail_1.png> | Sicil No: | 5001 | Gsm: | 05441112233", ekran);
@@ -164,6 +171,27 @@ namespace BaroApp.Tests
                 telefon.Komut("tap Kapat");
                 Assert.Contains("[phone] call 05441112233", telefon.Komut("tap telefon.png"));
                 Assert.Contains("== Mesaj Gönder ==\n<phone.png>\n05441112233", telefon.Komut("tap mail_1.png"));
+            }
+        }
+
+        [Fact]
+        public void CevrimdisiAcilis_SonrakiSorguHatasiYuklemeyiKapatir()
+        {
+            using (var kapali = new Sunucu(false))
+            using (var telefon = new Telefon(kapali))
+            {
+                // Offline at start: no service address and no privacy preferences are loaded.
+                for (int k = 0; k < 5 && telefon.Ekran.TrimStart().StartsWith("== (popup) =="); k++)
+                    telefon.Komut("tap Tamam");
+                kapali.Baslat();
+                telefon.Komut("tap Baro Levhası");
+                telefon.Komut("set entryAdi Ahmet");
+                Assert.StartsWith("== (popup) ==", telefon.Komut("tap Sorgula").TrimStart());
+                Assert.DoesNotContain("(loading...)", telefon.Komut("tap Tamam"));
+                telefon.Komut("tap Stajyer Sorgula");
+                telefon.Komut("set entryAdi Zeynep");
+                Assert.StartsWith("== (popup) ==", telefon.Komut("tap Sorgula").TrimStart());
+                Assert.DoesNotContain("(loading...)", telefon.Komut("tap Tamam"));
             }
         }
 
@@ -203,6 +231,10 @@ namespace BaroApp.Tests
                 Assert.Contains("Lütfen Hesap Araç Tipini Seçiniz", telefon.Komut("tap Hesapla"));
                 telefon.Komut("tap Tamam");
                 telefon.Komut("set entryAracTipi KDV ve Stopaj Dahil");
+                Assert.Contains("[entryUcret] 0,00 TL", telefon.Komut("set entryUcret "));
+                Assert.Contains("Ücret sıfırdan büyük olmalıdır.", telefon.Komut("tap Hesapla"));
+                telefon.Komut("tap Tamam");
+                telefon.Komut("set entryUcret 118000");
                 var ekran = telefon.Komut("tap Hesapla");
                 // 1.180 TL with KDV and stopaj included: gross 1.000, stopaj 200, KDV 180.
                 Assert.Contains("Tüzel kişi\nBrüt (KDV Hariç)\n1000 TL\nStopaj %20\n200,0 TL\nAlınan Net Ücret\n800,0 TL\nBrüt Üzerinden %18 KDV\n180,00 TL\nToplam Alınan\n980,00 TL", ekran);
@@ -235,6 +267,9 @@ namespace BaroApp.Tests
             {
                 telefon.Komut("tap Hesaplama Araçları");
                 telefon.Komut("tap Vekalet");
+                telefon.Komut("set entryAlacak ");
+                Assert.Contains("Takip tutarı sıfırdan büyük olmalıdır.", telefon.Komut("tap Hesapla"));
+                telefon.Komut("tap Tamam");
                 telefon.Komut("set entryAlacak 8000000");
                 // 80.000 TL: 15 % of 50.000 and 12 % of 30.000.
                 Assert.Contains("Vekalet Ücreti\n11100 TL", telefon.Komut("tap Hesapla"));

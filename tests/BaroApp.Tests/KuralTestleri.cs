@@ -35,6 +35,8 @@ namespace BaroApp.Tests
             Assert.Equal("12.505,00 TL", ParaFormat.ParaFormati("1.250,50 TL0"));
             Assert.Equal("125,05 TL", ParaFormat.ParaFormati("1.250,50 T"));
             Assert.Equal("0,00 TL", ParaFormat.ParaFormati("0,00 TL"));
+            Assert.Equal("0,00 TL", ParaFormat.ParaFormati("00"));
+            Assert.Equal("0,05 TL", ParaFormat.ParaFormati("5"));
             Assert.Equal(1250.5, ParaFormat.ParaFormatDuzenle("1.250,50 TL"));
         }
 

@@ -1,9 +1,12 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Android.App;
 using BaroApp.Droid;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
 namespace BaroApp.Tests
@@ -39,6 +42,24 @@ namespace BaroApp.Tests
         public static void Bekle()
         {
             MainThread.Current.RunUntilIdle();
+        }
+
+        public static T Goster<T>(T sayfa) where T : Page
+        {
+            Application.Current.MainPage.Navigation.PushModalAsync(sayfa);
+            Bekle();
+            return sayfa;
+        }
+
+        /// <summary>
+        /// Closes the page that Goster opened, and the popups it left.
+        /// </summary>
+        public static void Kapat()
+        {
+            Application.Current.MainPage.Navigation.PopModalAsync();
+            foreach (var popup in PopupNavigation.Instance.PopupStack.ToList())
+                PopupNavigation.Instance.RemovePageAsync(popup);
+            Bekle();
         }
     }
 }

@@ -25,7 +25,7 @@ namespace BaroApp.Managers
 
                 // GetStringAsync throws on a non-success status, so server errors also reach the
                 // catch and show the connection popup.
-                var resultStr = await client.GetStringAsync(UrlUhap + "MobilBaroLevhasi?SIFRE=" + mitariaSifre + "&ADI=" + baroLevhasiAramaInfo.ADI + "&SOYADI=" + baroLevhasiAramaInfo.SOYADI + "&BARO_SICIL_NO=" + baroLevhasiAramaInfo.BARO_SICIL_NO + "&sayfaNo=" + baroLevhasiAramaInfo.sayfaNo + "&sayfaBasinaKayitSayisi=" + baroLevhasiAramaInfo.sayfaBasinaKayitSayisi + "&sorgulamaTipi=" + baroLevhasiAramaInfo.SORGU_TIPI + "&BARO_ID=" + baroId + "&MOBILDEN_GELEN_SORGU=" + baroLevhasiAramaInfo.MOBILDEN_GELEN_SORGU + "&KULLANICI_GIRIS_YAPTI_MI=" + baroLevhasiAramaInfo.KULLANICI_GIRIS_YAPTI_MI);
+                var resultStr = await client.GetStringAsync(UrlUhap + "MobilBaroLevhasi?SIFRE=" + mitariaSifre + "&ADI=" + Uri.EscapeDataString(baroLevhasiAramaInfo.ADI ?? "") + "&SOYADI=" + Uri.EscapeDataString(baroLevhasiAramaInfo.SOYADI ?? "") + "&BARO_SICIL_NO=" + baroLevhasiAramaInfo.BARO_SICIL_NO + "&sayfaNo=" + baroLevhasiAramaInfo.sayfaNo + "&sayfaBasinaKayitSayisi=" + baroLevhasiAramaInfo.sayfaBasinaKayitSayisi + "&sorgulamaTipi=" + baroLevhasiAramaInfo.SORGU_TIPI + "&BARO_ID=" + baroId + "&MOBILDEN_GELEN_SORGU=" + baroLevhasiAramaInfo.MOBILDEN_GELEN_SORGU + "&KULLANICI_GIRIS_YAPTI_MI=" + baroLevhasiAramaInfo.KULLANICI_GIRIS_YAPTI_MI);
                 
                 var returnVal = JsonConvert.DeserializeObject<BaroLevhasiAramaSonuc>(resultStr).sonucList;
 
@@ -71,15 +71,15 @@ namespace BaroApp.Managers
                 var client = await GetClient();
                 string tbbSifre = "LEVHA_SIFRE_PLACEHOLDER";
 
-                // Needs the privacy preference whose BARO_TERCIH_TURU_ID is 7 in
+                // Sends the privacy preference whose BARO_TERCIH_TURU_ID is 7 in
                 // App.BaroGizlilikTercihleri; if the preferences are not loaded or that entry is
-                // missing, the null access throws and the user sees the connection popup. More
-                // than one matching entry also throws, from SingleOrDefault.
+                // missing, the value is sent empty. More than one matching entry throws, from
+                // SingleOrDefault, and the user sees the connection popup.
                 var c = await client.GetStringAsync(UrlUhap + "MobilBaroKartResim/0?SIFRE=" +
                                                     tbbSifre + "&TC_KIMLIK_NO=" + baroLevhasiAramaInfo.TC_KIMLIK_NO + "&AVUKAT_DURUM_ID=" + baroLevhasiAramaInfo.SORGU_TIPI.ToString() +
                                                     "&BARO_RESIM_TERCIH_ID=" + App.BaroGizlilikTercihleri
-                                                        .SingleOrDefault(s => s.BARO_TERCIH_TURU_ID == 7)
-                                                        .BARO_TERCIH_SECENEK_ID.ToString());
+                                                        ?.SingleOrDefault(s => s.BARO_TERCIH_TURU_ID == 7)
+                                                        ?.BARO_TERCIH_SECENEK_ID.ToString());
                 // The body is itself a JSON string literal, so it is deserialized to string to
                 // remove the quotes and escapes.
                 var returnVal = JsonConvert.DeserializeObject<string>(c);

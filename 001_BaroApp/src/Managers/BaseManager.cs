@@ -83,7 +83,7 @@ namespace BaroApp.Managers
 
         /// <summary>
         /// Builds a "?name=value&amp;..." string from the properties of tipi that myObject also
-        /// has. For example, A=1 and B="x" give "?A=1&amp;B=x". Values are not URL encoded.
+        /// has. For example, A=1 and B="x" give "?A=1&amp;B=x". Values are URL encoded.
         /// </summary>
         public static string queryOlustur(Type tipi, object myObject) //queryGetir ddiğimiz propertyleri alalım ve bunların objedeki değerlerini bulup bir sorgu oluştuıralım
         {
@@ -109,7 +109,7 @@ namespace BaroApp.Managers
                         {
                             // A null property value is sent as an empty value.
                             queryStr = queryStr + sonucPropInfo.Name + @"=" +
-                                       sonucPropInfo.GetValue(myObject, null)?.ToString() + "&";
+                                       Uri.EscapeDataString(sonucPropInfo.GetValue(myObject, null)?.ToString() ?? "") + "&";
                             break;
                         }
                     }

@@ -89,10 +89,10 @@ namespace BaroApp.Views
 					if (number.Contains("-"))
 						number = number.Replace("-", string.Empty);
 
-					num = number.Trim();
-					// After stripping the brackets and dashes, a number shorter than 11 characters
-					// gets a leading zero, e.g. "(532)1234567" becomes "5321234567" and then
-					// "05321234567".
+					num = number.Replace(" ", string.Empty).Trim();
+					// After stripping the brackets, dashes and spaces, a number shorter than 11
+					// characters gets a leading zero, e.g. "(532) 123-4567" becomes "5321234567"
+					// and then "05321234567".
 					if (num.Length < 11)
 					{
 						num = "0" + num;

@@ -46,21 +46,29 @@ namespace BaroApp.Views
             // does not fetch again.
             if (kisiBilgileriDetay == null)
             {
-                await App.LoadingPopupGosterAsync();
-                kisiBilgileriDetay = await SabitBilgiManager.SabitBilgiGetirDetay(this.sabitBilgiTurId);
-                // The popup is hidden before the result is checked, so it closes whether or not
-                // content came back.
-                await App.LoadingPopupGizleAsync();
-                if (kisiBilgileriDetay != null)
+                try
                 {
-                    htmlRender.Html = kisiBilgileriDetay?.SABIT_BILGI_ICERIK;
+                    await App.LoadingPopupGosterAsync();
+                    kisiBilgileriDetay = await SabitBilgiManager.SabitBilgiGetirDetay(this.sabitBilgiTurId);
+                    // The popup is hidden before the result is checked, so it closes whether or not
+                    // content came back.
+                    await App.LoadingPopupGizleAsync();
+                    if (kisiBilgileriDetay != null)
+                    {
+                        htmlRender.Html = kisiBilgileriDetay?.SABIT_BILGI_ICERIK;
+                    }
+                    else
+                    {
+                        // A null result swaps the web view for the "no content found" frame.
+                        icerikYokframe.IsVisible = true;
+                        wvDetay.IsVisible = false;
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    // A null result swaps the web view for the "no content found" frame.
-                    icerikYokframe.IsVisible = true;
-                    wvDetay.IsVisible = false;
-                }           
+                    await App.LoadingPopupGizleAsync();
+                    await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new Popup.IslemSonucIslemOnayEkranlari.IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
+                }
             }
       
         }

@@ -34,7 +34,7 @@ namespace BaroApp.Views
         {
             // Each value comes from the picker's list position, and no selection gives index -1.
             // So no court becomes 0, "Belli Değil" for witnesses becomes -1, and party count
-            // starts at 1.
+            // starts at 1; an unpicked party count is set to 1 below.
             DavaHarciveGiderAvansiAramaInfo araInfo = new DavaHarciveGiderAvansiAramaInfo()
             {
                 MAHKEME_ID = pckrMahkemeTuru.SelectedIndex + 1,
@@ -53,6 +53,9 @@ namespace BaroApp.Views
 
             if (araInfo.AVUKAT_SAYISI == -1)
                 araInfo.AVUKAT_SAYISI = 0;
+
+            if (araInfo.TARAF_SAYISI == 0)
+                araInfo.TARAF_SAYISI = 1;
            
             // -2 means no witness choice was made; -1 ("Belli Değil") is passed on unchanged.
             if (araInfo.TANIK_SAYISI == -2)

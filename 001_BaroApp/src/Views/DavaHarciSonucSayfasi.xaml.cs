@@ -38,21 +38,22 @@ namespace BaroApp.Views
 
             #region harç gider doldurma
 
-            // "#.##" rounds to at most two decimals and drops trailing zeros, e.g. 1234.567 gives
-            // "1234.57" and 12.50 gives "12.5". The decimal separator follows the current culture.
-            ToplamHarcSonuc.Text = Convert.ToDecimal(info.TOPLAM_HARC).ToString("#.##") + " TL";
-            BasvuruHarciSonuc.Text = Convert.ToDecimal(info.BASVURU_HARCI).ToString("#.##") + " TL";
-            PesinHarcSonuc.Text = Convert.ToDecimal(info.PESIN_HARC).ToString("#.##") + " TL";
-            VekaletSuretHarciSonuc.Text = Convert.ToDecimal(info.VEKALET_SURET_HARCI).ToString("#.##") + " TL";
-            ToplamGiderSonuc.Text = Convert.ToDecimal(info.TOPLAM_GIDER).ToString("#.##") + " TL";
-            TebligatGideriSonuc.Text = Convert.ToDecimal(info.TEBLIGAT_GIDERI).ToString("#.##") + " TL";
-            BilirkisiUcretiSonuc.Text = Convert.ToDecimal(info.BILIR_KISI_UCRETI).ToString("#.##") + " TL";
-            TanikGideriSonuc.Text = Convert.ToDecimal(info.TANIK_GIDERI).ToString("#.##") + " TL";
-            DosyaGideriSonuc.Text = Convert.ToDecimal(info.DOSYA_GIDERI).ToString("#.##") + " TL";
-            KesifGideriSonuc.Text = Convert.ToDecimal(info.KESIF_GIDERI).ToString("#.##") + " TL";
-            DigerIsSonuc.Text = Convert.ToDecimal(info.DIGER_IS).ToString("#.##") + " TL";
-            ToplamSonuc.Text = Convert.ToDecimal(info.TOPLAM_DAVA_HARCI).ToString("#.##") + " TL";
-            DavaDegeriSonuc.Text = Convert.ToDecimal(info.DAVA_DEGERI).ToString("#.##") + " TL";
+            // "0.##" rounds to at most two decimals and drops trailing zeros, e.g. 1234.567 gives
+            // "1234.57", 12.50 gives "12.5" and zero gives "0". The decimal separator follows the
+            // current culture.
+            ToplamHarcSonuc.Text = Convert.ToDecimal(info.TOPLAM_HARC).ToString("0.##") + " TL";
+            BasvuruHarciSonuc.Text = Convert.ToDecimal(info.BASVURU_HARCI).ToString("0.##") + " TL";
+            PesinHarcSonuc.Text = Convert.ToDecimal(info.PESIN_HARC).ToString("0.##") + " TL";
+            VekaletSuretHarciSonuc.Text = Convert.ToDecimal(info.VEKALET_SURET_HARCI).ToString("0.##") + " TL";
+            ToplamGiderSonuc.Text = Convert.ToDecimal(info.TOPLAM_GIDER).ToString("0.##") + " TL";
+            TebligatGideriSonuc.Text = Convert.ToDecimal(info.TEBLIGAT_GIDERI).ToString("0.##") + " TL";
+            BilirkisiUcretiSonuc.Text = Convert.ToDecimal(info.BILIR_KISI_UCRETI).ToString("0.##") + " TL";
+            TanikGideriSonuc.Text = Convert.ToDecimal(info.TANIK_GIDERI).ToString("0.##") + " TL";
+            DosyaGideriSonuc.Text = Convert.ToDecimal(info.DOSYA_GIDERI).ToString("0.##") + " TL";
+            KesifGideriSonuc.Text = Convert.ToDecimal(info.KESIF_GIDERI).ToString("0.##") + " TL";
+            DigerIsSonuc.Text = Convert.ToDecimal(info.DIGER_IS).ToString("0.##") + " TL";
+            ToplamSonuc.Text = Convert.ToDecimal(info.TOPLAM_DAVA_HARCI).ToString("0.##") + " TL";
+            DavaDegeriSonuc.Text = Convert.ToDecimal(info.DAVA_DEGERI).ToString("0.##") + " TL";
             // Only IDs 1 to 9 are mapped. Any other value leaves the court type label blank.
             switch (MAHKEME_ID)
             {

@@ -115,8 +115,7 @@ namespace BaroApp.Views
             }
             catch (Exception ex)
             {
-                // If a failure happens before line 168, the loading popup is not hidden by this
-                // method.
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false), true);
             }
         }
@@ -144,6 +143,7 @@ namespace BaroApp.Views
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false), true);
             }
         }

@@ -30,19 +30,18 @@ namespace BaroApp.Views
                 HesaplamaTipi = 4
             });
 
-            // The "#.##" format prints nothing before the point for values below one, so 0.5 shows
-            // as ".5" and zero shows as an empty string.
-            lblTuzelStopaj20.Text = Convert.ToDecimal(mmSerbest.TUZEL_STOPAJ).ToString("#.##") + " " + "TL";
-            lblTuzelNetUcret.Text = Convert.ToDecimal(mmSerbest.TUZEL_ALINAN_NET_UCRET).ToString("#.##") + " " + "TL";
-            lblTuzelBrut18Kdv.Text = Convert.ToDecimal(mmSerbest.TUZEL_BRUT_KDV).ToString("#.##") + " " + "TL";
-            lblTuzelBrutKdvHaric.Text = Convert.ToDecimal(mmSerbest.TUZEL_BRUT).ToString("#.##") + " " + "TL";
-            lblTuzelToplamAlinan.Text = Convert.ToDecimal(mmSerbest.TUZEL_TOPLAM_ALINAN).ToString("#.##") + " " + "TL";
+            // The "0.##" format keeps the leading zero, so 0.5 shows as "0.5" and zero as "0".
+            lblTuzelStopaj20.Text = Convert.ToDecimal(mmSerbest.TUZEL_STOPAJ).ToString("0.##") + " " + "TL";
+            lblTuzelNetUcret.Text = Convert.ToDecimal(mmSerbest.TUZEL_ALINAN_NET_UCRET).ToString("0.##") + " " + "TL";
+            lblTuzelBrut18Kdv.Text = Convert.ToDecimal(mmSerbest.TUZEL_BRUT_KDV).ToString("0.##") + " " + "TL";
+            lblTuzelBrutKdvHaric.Text = Convert.ToDecimal(mmSerbest.TUZEL_BRUT).ToString("0.##") + " " + "TL";
+            lblTuzelToplamAlinan.Text = Convert.ToDecimal(mmSerbest.TUZEL_TOPLAM_ALINAN).ToString("0.##") + " " + "TL";
 
-            lblSahisStopaj20.Text = Convert.ToDecimal(mmSerbest.GERCEK_STOPAJ).ToString("#.##") + " " + "TL";
-            lblSahisNetUcret.Text = Convert.ToDecimal(mmSerbest.GERCEK_ALINAN_NET_UCRET).ToString("#.##") + " " + "TL";
-            lblSahisBrut18Kdv.Text = Convert.ToDecimal(mmSerbest.GERCEK_BRUT_KDV).ToString("#.##") + " " + "TL";
-            lblSahisBrutKdvHaric.Text = Convert.ToDecimal(mmSerbest.GERCEK_BRUT).ToString("#.##") + " " + "TL";
-            lblSahisToplamAlinan.Text = Convert.ToDecimal(mmSerbest.GERCEK_TOPLAM_ALINAN).ToString("#.##") + " " + "TL";
+            lblSahisStopaj20.Text = Convert.ToDecimal(mmSerbest.GERCEK_STOPAJ).ToString("0.##") + " " + "TL";
+            lblSahisNetUcret.Text = Convert.ToDecimal(mmSerbest.GERCEK_ALINAN_NET_UCRET).ToString("0.##") + " " + "TL";
+            lblSahisBrut18Kdv.Text = Convert.ToDecimal(mmSerbest.GERCEK_BRUT_KDV).ToString("0.##") + " " + "TL";
+            lblSahisBrutKdvHaric.Text = Convert.ToDecimal(mmSerbest.GERCEK_BRUT).ToString("0.##") + " " + "TL";
+            lblSahisToplamAlinan.Text = Convert.ToDecimal(mmSerbest.GERCEK_TOPLAM_ALINAN).ToString("0.##") + " " + "TL";
         }
         protected override void OnAppearing()
         {

@@ -32,9 +32,9 @@ namespace BaroApp.Views
             // depends on device settings.
             IslemSonuc islemSonuc = await HesaplamaAraclariManager.VekaletHesaplama(new VekaletAramaInfo { TakipTutari = Convert.ToDecimal(entUcret.Text), HesaplamaTipi = 1 });
 
-            // The "#.##" format keeps at most two decimals and drops trailing zeros, so 1500.50
-            // shows as "1500.5 TL".
-            lblVekaletUcreti.Text = Convert.ToDecimal(islemSonuc.GeriDonusDeger).ToString("#.##") + " TL";
+            // The "0.##" format keeps at most two decimals and drops trailing zeros, so 1500.50
+            // shows as "1500.5 TL" and zero as "0 TL".
+            lblVekaletUcreti.Text = Convert.ToDecimal(islemSonuc.GeriDonusDeger).ToString("0.##") + " TL";
         }
 
         protected override void OnAppearing()

@@ -29,12 +29,21 @@ namespace BaroApp.Views
 
         private async Task KomisyonGetir()
         {
-            await App.LoadingPopupGosterAsync();
-            // Requests only the first page of up to 100 committees for association 42; more are
-            // not loaded.
-            var komisyonlar = await KomisyonManager.KomisyonGetir(new KomisyonlarAramaInfo { BARO_ID= 42, SayfaNo = 1, SayfaBasinaKayitSayisi = 100 });
-            this.listViewKomisyonlar.ItemsSource = komisyonlar;
-            await App.LoadingPopupGizleAsync();
+            try
+            {
+                await App.LoadingPopupGosterAsync();
+                // Requests only the first page of up to 100 committees for association 42; more are
+                // not loaded.
+                var komisyonlar = await KomisyonManager.KomisyonGetir(new KomisyonlarAramaInfo { BARO_ID= 42, SayfaNo = 1, SayfaBasinaKayitSayisi = 100 });
+                this.listViewKomisyonlar.ItemsSource = komisyonlar;
+                await App.LoadingPopupGizleAsync();
+            }
+            catch (Exception ex)
+            {
+                // KomisyonGetir is not awaited, so its failure is shown here.
+                await App.LoadingPopupGizleAsync();
+                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new Popup.IslemSonucIslemOnayEkranlari.IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
+            }
         }
 
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)

@@ -38,7 +38,7 @@ namespace BaroApp.Views
 
                     // Replaces the whole page with a guest menu, so this instance is no longer
                     // shown; the Detail set below lands on the discarded page.
-                    App.Current.MainPage = new MenuSayfasi(new KullaniciInfo());
+                    App.Current.MainPage = new MenuSayfasi(null);
                     Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Views.Anasayfa.AnasayfaPage))) { BarTextColor = Color.White };
                 }
                 else

@@ -112,10 +112,9 @@ namespace BaroApp.Views
                         number = number.Replace("-", string.Empty);
                     }
 
-                    // Trim affects only the ends, so inner spaces stay in the number.
-                    dialNumber = number.Trim();
-                    // A 10-character number like "(5xx) xxx-xxxx", once stripped, gets a leading
-                    // "0" to make 11 characters.
+                    // Inner spaces are removed too, so "(5xx) xxx-xxxx" becomes the 10 digits
+                    // "5xxxxxxxxx", which get a leading "0" to make 11 characters.
+                    dialNumber = number.Replace(" ", string.Empty).Trim();
                     if (dialNumber.Length < 11)
                     {
                         dialNumber = "0" + dialNumber;

@@ -72,8 +72,10 @@ namespace BaroApp.Droid.DevicesManager
 
             // Fractional sizes are truncated toward zero.
             var nBitmap = Bitmap.CreateScaledBitmap(bitmap, (int)actualWidth, (int)actualHeight, true);
-            // The source bitmap is recycled here and must not be used afterwards.
-            bitmap.Recycle();
+            // The source bitmap is recycled here and must not be used afterwards, unless scaling
+            // to its own size handed back the same bitmap.
+            if (nBitmap != bitmap)
+                bitmap.Recycle();
 
             using (var memstream = new MemoryStream())
             {

@@ -13,18 +13,24 @@ namespace BaroApp.Droid.Renderers
     public class CustomWebViewRenderer : WebViewRenderer
     {
         /// <summary>
-        /// Static, so the nested client can reach it. It always holds the element from the most
-        /// recent OnElementChanged.
+        /// The element from this renderer's most recent OnElementChanged; the renderer's own
+        /// client reads it.
         /// </summary>
-        static CustomWebView _xwebView;
+        CustomWebView _xwebView;
         Android.Webkit.WebView _webView;
 
         private class ExtendedWebViewClient : WebViewClient
         {
-           
+            readonly CustomWebViewRenderer renderer;
+
+            public ExtendedWebViewClient(CustomWebViewRenderer renderer)
+            {
+                this.renderer = renderer;
+            }
 
             public override async void OnPageFinished(Android.Webkit.WebView view, string url)
             {
+                var _xwebView = renderer._xwebView;
                 if (_xwebView != null)
                 {
                     // ContentHeight can still be 0 when the page finishes. Poll up to 10 times at
@@ -36,8 +42,9 @@ namespace BaroApp.Droid.Renderers
                         await Task.Delay(100);  
                     }
 
+                    // ContentHeight is already in device-independent units; Width is in pixels.
                     _xwebView.HeightRequest = view.ContentHeight;
-                    _xwebView.WidthRequest = view.Width;
+                    _xwebView.WidthRequest = Xamarin.Forms.Forms.Context.FromPixels(view.Width);
                 }
 
                 base.OnPageFinished(view, url);
@@ -55,7 +62,7 @@ namespace BaroApp.Droid.Renderers
             // element is swapped.
             if (e.OldElement == null)
             {
-                _webView.SetWebViewClient(new ExtendedWebViewClient());
+                _webView.SetWebViewClient(new ExtendedWebViewClient(this));
             }
         }
 

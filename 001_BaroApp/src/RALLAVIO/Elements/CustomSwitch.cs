@@ -20,11 +20,11 @@ namespace RALLAVIO.Elements
     public class CustomSwitch : Switch
     {
         /// <summary>
-        /// TwoWay by default, but the value lives in IsToggled; the bindable store is only written
-        /// through binding, not by the property setter.
+        /// TwoWay by default, but the value lives in IsToggled; a value written through binding is
+        /// handed to the property setter, which toggles the switch.
         /// </summary>
         public static readonly BindableProperty IsCustomToggledProperty =
-          BindableProperty.Create(nameof(IsCustomToggled), typeof(bool), typeof(CustomSwitch), false, BindingMode.TwoWay);
+          BindableProperty.Create(nameof(IsCustomToggled), typeof(bool), typeof(CustomSwitch), false, BindingMode.TwoWay, propertyChanged: (b, o, n) => ((CustomSwitch)b).IsCustomToggled = (bool)n);
 
         public static readonly BindableProperty SwitchOffColorProperty =
           BindableProperty.Create(nameof(SwitchOffColor), typeof(Color), typeof(CustomSwitch), Color.Default, BindingMode.OneWay);

@@ -36,11 +36,12 @@ namespace RALLAVIO.Mask
                 if (args.OldTextValue != null && args.NewTextValue.Length < args.OldTextValue.Length)
                     return;
                 string entryText = args.NewTextValue;
-                if (entryText.Length == 0)
-                    ((Entry)sender).Text = "(";
+                // The first character typed gets the opening parenthesis before it.
+                if (entryText.Length == 1)
+                    ((Entry)sender).Text = "(" + entryText;
                 // For example "(532" becomes "(532)". Setting Text raises the event again with
                 // length 5, which goes to the else branch.
-                if (entryText.Length == 4)
+                else if (entryText.Length == 4)
                     ((Entry)sender).Text += ")";
                 else if (entryText.Length == 8 || entryText.Length == 11)
                     ((Entry)sender).Text += " ";

@@ -154,6 +154,7 @@ namespace BaroApp.Views.Anasayfa
             }
             catch (Exception exc)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(exc.Message, EIslemSonucSimgesi.Basarisiz));
             }
         }
@@ -187,6 +188,7 @@ namespace BaroApp.Views.Anasayfa
             }
             catch (Exception exc)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(exc.Message, EIslemSonucSimgesi.Basarisiz));
             }
             
@@ -269,13 +271,14 @@ namespace BaroApp.Views.Anasayfa
             }
             catch (Exception exc)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(exc.Message, EIslemSonucSimgesi.Basarisiz));
             }
         }
 
         /// <summary>
-        /// i tracks the carousel position only through these arrow handlers; swipes do not update
-        /// it, since CarouselImageList_ItemSwiped is empty.
+        /// i tracks the carousel position through these arrow handlers, and a swipe sets it to the
+        /// card swiped to.
         /// </summary>
         private void Onceki_Tapped(object sender, EventArgs e)
         {
@@ -291,7 +294,7 @@ namespace BaroApp.Views.Anasayfa
         /// </summary>
         private void Sonraki_Tapped(object sender, EventArgs e)
         {
-            if (bilgilendirmeInfo.Count == i + 1)
+            if (bilgilendirmeInfo.Count <= i + 1)
                 return;
            
             i++;
@@ -300,7 +303,7 @@ namespace BaroApp.Views.Anasayfa
 
         private void CarouselImageList_ItemSwiped(PanCardView.CardsView view, ItemSwipedEventArgs args)
         {
-           
+            i = view.SelectedIndex;
         }
 
         private async void HaberDetayinaGit_Tapped(object sender, EventArgs e)
@@ -308,10 +311,18 @@ namespace BaroApp.Views.Anasayfa
             // The tap parameter is the BILGILENDIRME_ID bound as CommandParameter in the item
             // template.
             int BILGILENDIRME_ID = Convert.ToInt32(((TappedEventArgs)e).Parameter);
-            await App.LoadingPopupGosterAsync();
-            BilgilendirmeInfo HABER_DETAY =await BilgilendirmeManager.BilgilendirmeDetayi(BILGILENDIRME_ID);
-            await App.LoadingPopupGizleAsync();
-            await Navigation.PushAsync(new HaberDetaySayfasi(HABER_DETAY));
+            try
+            {
+                await App.LoadingPopupGosterAsync();
+                BilgilendirmeInfo HABER_DETAY =await BilgilendirmeManager.BilgilendirmeDetayi(BILGILENDIRME_ID);
+                await App.LoadingPopupGizleAsync();
+                await Navigation.PushAsync(new HaberDetaySayfasi(HABER_DETAY));
+            }
+            catch (Exception exc)
+            {
+                await App.LoadingPopupGizleAsync();
+                await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(exc.Message, EIslemSonucSimgesi.Basarisiz));
+            }
         }
     }
 }

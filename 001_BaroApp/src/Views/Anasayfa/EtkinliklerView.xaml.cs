@@ -68,8 +68,7 @@ namespace BaroApp.Views.Anasayfa
 
                 await App.LoadingPopupGosterAsync();
                 var result = await BilgilendirmeManager.DuyurularGetir(arama);
-                // The loading popup is hidden only on success; if the fetch throws, control jumps
-                // to the catch and this line never runs.
+                // If the fetch throws, control jumps to the catch, which hides the loading popup.
                 await App.LoadingPopupGizleAsync();
                 // The emptiness check uses the same filter as the list source, so the notice
                 // appears exactly when no record is dated before now.
@@ -144,6 +143,7 @@ namespace BaroApp.Views.Anasayfa
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
             }
         }
@@ -224,6 +224,7 @@ namespace BaroApp.Views.Anasayfa
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
             }
         }
@@ -320,13 +321,14 @@ namespace BaroApp.Views.Anasayfa
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
             }
         }
 
         /// <summary>
-        /// Index kept by the arrow buttons only. Swipes do not update it, so after a swipe the
-        /// arrows continue from the last index they set.
+        /// Index kept by the arrow buttons; a swipe sets it to the card swiped to, so the arrows
+        /// continue from there.
         /// </summary>
         int i = 0;
         private void Onceki_Tapped(object sender, EventArgs e)
@@ -342,7 +344,7 @@ namespace BaroApp.Views.Anasayfa
         {
             // Stops at the last item even though the slider is cyclical; the arrows never wrap
             // around.
-            if (bilgilendirmeInfo.Count == (i + 1))
+            if (bilgilendirmeInfo.Count <= (i + 1))
             {
                 return;
             }
@@ -352,7 +354,7 @@ namespace BaroApp.Views.Anasayfa
 
         private void CarouselImageList_ItemSwiped(PanCardView.CardsView view, PanCardView.EventArgs.ItemSwipedEventArgs args)
         {
-
+            i = view.SelectedIndex;
         }
 
         private async void HaberDetayinaGit_Tapped(object sender, EventArgs e)
@@ -360,12 +362,20 @@ namespace BaroApp.Views.Anasayfa
             // The parameter is the tapped news item's BILGILENDIRME_ID, bound in the slider
             // template.
             int BILGILENDIRME_ID = Convert.ToInt32((e as TappedEventArgs).Parameter);
-            await App.LoadingPopupGosterAsync();
-            var HABER_DETAY = await BilgilendirmeManager.BilgilendirmeDetayi(BILGILENDIRME_ID);
-            await App.LoadingPopupGizleAsync();
-            // News details open with PushAsync, while event details open modally, so this needs
-            // the view to sit inside a NavigationPage.
-            await Navigation.PushAsync(new HaberDetaySayfasi(HABER_DETAY));
+            try
+            {
+                await App.LoadingPopupGosterAsync();
+                var HABER_DETAY = await BilgilendirmeManager.BilgilendirmeDetayi(BILGILENDIRME_ID);
+                await App.LoadingPopupGizleAsync();
+                // News details open with PushAsync, while event details open modally, so this needs
+                // the view to sit inside a NavigationPage.
+                await Navigation.PushAsync(new HaberDetaySayfasi(HABER_DETAY));
+            }
+            catch (Exception ex)
+            {
+                await App.LoadingPopupGizleAsync();
+                await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
+            }
 
         }
 

@@ -77,6 +77,8 @@ namespace BaroApp.Views.Anasayfa
                     BILGILENDIRME_TURU_ID = 1,
                     BARO_ID = 42
                 });
+                // The arrow buttons bound their index by this copy's count.
+                bilgilendirmeInfo = Result.ToList();
 
                 await App.LoadingPopupGizleAsync();
 
@@ -157,6 +159,7 @@ namespace BaroApp.Views.Anasayfa
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
             }
         }
@@ -184,6 +187,7 @@ namespace BaroApp.Views.Anasayfa
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
             }
         }
@@ -201,7 +205,7 @@ namespace BaroApp.Views.Anasayfa
 
         void Sonraki_Tapped(object sender, EventArgs e)
         {
-            if (bilgilendirmeInfo.Count == (i + 1))
+            if (bilgilendirmeInfo.Count <= (i + 1))
                 return;
 
             i++;
@@ -211,6 +215,8 @@ namespace BaroApp.Views.Anasayfa
 
         void CarouselImageList_ItemSwiped(PanCardView.CardsView view, PanCardView.EventArgs.ItemSwipedEventArgs args)
         {
+            // A swipe moves the arrows' index to the card swiped to.
+            i = view.SelectedIndex;
         }
 
         private async void HaberDetayinaGit_Tapped(object sender, EventArgs e)
@@ -219,13 +225,21 @@ namespace BaroApp.Views.Anasayfa
             // template.
             int BILGILENDIRME_ID = Convert.ToInt32(((TappedEventArgs)e).Parameter);
 
-            await App.LoadingPopupGosterAsync();
+            try
+            {
+                await App.LoadingPopupGosterAsync();
 
-            var HABER_DETAY = await BilgilendirmeManager.BilgilendirmeDetayi(BILGILENDIRME_ID);
+                var HABER_DETAY = await BilgilendirmeManager.BilgilendirmeDetayi(BILGILENDIRME_ID);
 
-            await App.LoadingPopupGizleAsync();
+                await App.LoadingPopupGizleAsync();
 
-            await Navigation.PushAsync(new HaberDetaySayfasi(HABER_DETAY));
+                await Navigation.PushAsync(new HaberDetaySayfasi(HABER_DETAY));
+            }
+            catch (Exception ex)
+            {
+                await App.LoadingPopupGizleAsync();
+                await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
+            }
         }
     }
 }

@@ -60,12 +60,12 @@ namespace BaroApp.Views.BaroLevhasi
                 MOBILDEN_GELEN_SORGU = true,
                 KULLANICI_GIRIS_YAPTI_MI = BeniHatirlaAyarlari.kullaniciGirisYaptiMi
             };
-            if (!string.IsNullOrEmpty(entryBaro.Text))
-            {
-                baroLevhasiAramaInfo.BARO_SICIL_NO = Convert.ToInt32(entryBaro.Text);
-            }
             try
             {
+                if (!string.IsNullOrEmpty(entryBaro.Text))
+                {
+                    baroLevhasiAramaInfo.BARO_SICIL_NO = Convert.ToInt32(entryBaro.Text);
+                }
                 await App.LoadingPopupGosterAsync();
 
                 var result = await BaroLevhasiManager.BaroLevhasiGetir(baroLevhasiAramaInfo);
@@ -85,7 +85,7 @@ namespace BaroApp.Views.BaroLevhasi
                                 }
                                 else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiAvukatResimGoster)
                                 {
-                                    item.RESIM = "Cep telefonu bilgisi için üye girişi yapınız.";
+                                    item.RESIM = "Resim bilgisi için üye girişi yapınız.";
                                 }
                                 else if (s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiSicilNumarasiGoster)
                                 {
@@ -135,6 +135,7 @@ namespace BaroApp.Views.BaroLevhasi
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
             }
 
@@ -162,7 +163,8 @@ namespace BaroApp.Views.BaroLevhasi
             BaroLevhasiInfo info = selectedBarolari as BaroLevhasiInfo;
 
 
-            if (App.BaroGizlilikTercihleri.SingleOrDefault(s => s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiAvukatResimGoster).BARO_TERCIH_SECENEK_ID == (int)EBarotercihSecenekleri.SadeceLoginOlanKisilereGosterilsin)
+            // A bar with no photo preference shows the photo as the "everyone" choice does.
+            if (App.BaroGizlilikTercihleri?.SingleOrDefault(s => s.BARO_TERCIH_TURU_ID == (int)SellaTroTercihTurleri.BaroLevhasiAvukatResimGoster)?.BARO_TERCIH_SECENEK_ID == (int)EBarotercihSecenekleri.SadeceLoginOlanKisilereGosterilsin)
             {
                 if (App.aktifKullaniciBilgisi == null)
                 {

@@ -16,7 +16,7 @@ namespace BaroApp.Views.BaroLevhasi
     public partial class StajyerSorgulaView : ContentView
     {
         private readonly System.Text.RegularExpressions.Regex sadeceKarakterRegex =
-           new System.Text.RegularExpressions.Regex(@"^[A-z^şŞıİçÇöÖüÜĞğ\s]*$");
+           new System.Text.RegularExpressions.Regex(@"^[A-Za-zşŞıİçÇöÖüÜĞğ\s]*$");
 
         private readonly System.Text.RegularExpressions.Regex sadeceSayiRegex = new System.Text.RegularExpressions.Regex(@"^[0-9]*$");
 
@@ -55,13 +55,13 @@ namespace BaroApp.Views.BaroLevhasi
                 KULLANICI_GIRIS_YAPTI_MI = BeniHatirlaAyarlari.kullaniciGirisYaptiMi
             };
 
-            if (!string.IsNullOrEmpty(entryBaro.Text))
-            {
-                aramaInfo.BARO_SICIL_NO = Convert.ToInt32(entryBaro.Text);
-            }
-
             try
             {
+                if (!string.IsNullOrEmpty(entryBaro.Text))
+                {
+                    aramaInfo.BARO_SICIL_NO = Convert.ToInt32(entryBaro.Text);
+                }
+
                 await App.LoadingPopupGosterAsync();
                 var result = await BaroLevhasiManager.BaroLevhasiGetir(aramaInfo);
                 foreach (var item in result)
@@ -75,7 +75,7 @@ namespace BaroApp.Views.BaroLevhasi
                                 if (baroTercih.BARO_TERCIH_TURU_ID == 1)
                                     item.CEP_TELEFONU = "Cep telefonu bilgisi için üye girişi yapınız.";
                                 else if (baroTercih.BARO_TERCIH_TURU_ID == 2)
-                                    item.RESIM = "Cep telefonu bilgisi için üye girişi yapınız.";
+                                    item.RESIM = "Resim bilgisi için üye girişi yapınız.";
                                 else if (baroTercih.BARO_TERCIH_TURU_ID == 3)
                                     item.AVUKAT_SICIL_NO = "Avukat Sicil Numarası için üye girişi yapınız.";
                                 else if (baroTercih.BARO_TERCIH_TURU_ID == 4)
@@ -116,6 +116,7 @@ namespace BaroApp.Views.BaroLevhasi
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false), true);
             }
         }
@@ -142,23 +143,30 @@ namespace BaroApp.Views.BaroLevhasi
             BaroLevhasiAramaInfo avukatInfo = new BaroLevhasiAramaInfo();
             avukatInfo.TC_KIMLIK_NO = info.TC_KIMLIK_NO;
             avukatInfo.SORGU_TIPI = info.TIP;
-            string resim = await BaroLevhasiManager.AvukatResimGetir(avukatInfo);
-            if (resim.StartsWith("/"))
+            try
             {
-                string resimX = resim;
-                int index = resimX.IndexOf(",");
-                string liste = resimX.Substring(index + 1);
-                kaynak = ImageSource.FromStream(() => new MemoryStream(Convert.FromBase64String(liste)));
-                info.RESIMIMGS = kaynak;
+                string resim = await BaroLevhasiManager.AvukatResimGetir(avukatInfo);
+                if (resim.StartsWith("/"))
+                {
+                    string resimX = resim;
+                    int index = resimX.IndexOf(",");
+                    string liste = resimX.Substring(index + 1);
+                    kaynak = ImageSource.FromStream(() => new MemoryStream(Convert.FromBase64String(liste)));
+                    info.RESIMIMGS = kaynak;
+                }
+                else
+                {
+                    kaynak = ImageSource.FromFile("icon.png");
+                    info.RESIMIMGS = kaynak;
+                }
+                resim1.Source = info.RESIMIMGS;
+                adSoyad.Text = info.AD_SOYAD;
+                AvukatResim.IsVisible = true;
             }
-            else
+            catch (Exception ex)
             {
-                kaynak = ImageSource.FromFile("icon.png");
-                info.RESIMIMGS = kaynak;
+                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false), true);
             }
-            resim1.Source = info.RESIMIMGS;
-            adSoyad.Text = info.AD_SOYAD;
-            AvukatResim.IsVisible = true;
         }
 
         async void Telefon_Tapped(object sender, System.EventArgs e)

@@ -176,6 +176,7 @@ namespace BaroApp.Views.Duyurular
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false), true);
             }
         }
@@ -196,13 +197,21 @@ namespace BaroApp.Views.Duyurular
             BilgilendirmeInfo duyurularItem = tappedEventArgs.Parameter as BilgilendirmeInfo;
 
             if (duyurularItem == null) { return; }
-            await App.LoadingPopupGosterAsync();
+            try
+            {
+                await App.LoadingPopupGosterAsync();
 
-            var duyurularItemDetay = await BilgilendirmeManager.BilgilendirmeDetayi(duyurularItem.BILGILENDIRME_ID);
+                var duyurularItemDetay = await BilgilendirmeManager.BilgilendirmeDetayi(duyurularItem.BILGILENDIRME_ID);
 
-            // The loading popup is hidden only after the detail page has been pushed.
-            await Navigation.PushModalAsync(new DuyuruDetaySayfasi(duyurularItemDetay));
-            await App.LoadingPopupGizleAsync();
+                // The loading popup is hidden only after the detail page has been pushed.
+                await Navigation.PushModalAsync(new DuyuruDetaySayfasi(duyurularItemDetay));
+                await App.LoadingPopupGizleAsync();
+            }
+            catch (Exception ex)
+            {
+                await App.LoadingPopupGizleAsync();
+                await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false), true);
+            }
         }
         #endregion
     }

@@ -29,8 +29,7 @@ namespace BaroApp.Views.Etkinlik
                 };
                 await App.LoadingPopupGosterAsync();
                 var result = await BilgilendirmeManager.DuyurularGetir(arama);
-                // The popup is hidden only on success; when the fetch throws, this line is
-                // skipped.
+                // When the fetch throws, this line is skipped and the catch hides the popup.
                 await App.LoadingPopupGizleAsync();
                 // The check uses the same future-only filter as the list, so a result holding only
                 // past events shows the empty message instead of an empty list.
@@ -100,6 +99,7 @@ namespace BaroApp.Views.Etkinlik
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new Popup.IslemSonucIslemOnayEkranlari
                   .IslemSonucPopup(ex.Message, Enums.EIslemSonucSimgesi.Basarisiz, false), true);
             }

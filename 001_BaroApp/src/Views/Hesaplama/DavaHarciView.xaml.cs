@@ -124,9 +124,12 @@ namespace BaroApp.Views.Hesaplama
                 info.AVUKAT_SAYISI = 0;
 
             // An unpicked witness picker gives -1 - 1 = -2 and is sent as zero; "Belli Değil"
-            // stays -1. An unpicked party picker is not corrected and is sent as 0.
+            // stays -1. An unpicked party picker gives 0 and is sent as the first choice, 1.
             if (info.TANIK_SAYISI == -2)
                 info.TANIK_SAYISI = 0;
+
+            if (info.TARAF_SAYISI == 0)
+                info.TARAF_SAYISI = 1;
 
             if (swcMaktu.IsToggled)
                 info.MAKTU_HARC = true;

@@ -55,8 +55,7 @@ namespace BaroApp.Views.Hesaplama
                 };
                 await App.LoadingPopupGosterAsync();
                 var faizTipiListesi = await HesaplamaAraclariManager.FaizListesiGetir(listeArama);
-                // The loading popup is only hidden on this success path. If the request throws,
-                // the catch shows the error popup without hiding it.
+                // If the request throws, the catch hides the loading popup and shows the error.
                 await App.LoadingPopupGizleAsync();
                 faizListesi = faizTipiListesi.ToList();
                 entryFaiz.ItemsSource = faizListesi;
@@ -64,6 +63,7 @@ namespace BaroApp.Views.Hesaplama
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(page: new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false), animate: true);
             }
 

@@ -47,24 +47,32 @@ namespace BaroApp.Views.Hesaplama
         {
             if (entryAracTipi.SelectedItem != null)
             {
-                string ucret = entryUcret.Text;
-                // Drops the last three characters, assuming the formatter leaves a " TL" suffix,
-                // so "1.250,00 TL" becomes "1.250,00" before conversion. Text without that suffix,
-                // or shorter than three characters, breaks the parse or throws here.
-                ucret = ucret.Substring(0, ucret.Length - 3);
-
-                SerbestMeslekMakbuzuAramaInfo GonderilenDeger = new SerbestMeslekMakbuzuAramaInfo()
+                SerbestMeslekMakbuzuInfo SerbestMeslekMakbuzuSonuc;
+                try
                 {
-                    UCRET = Convert.ToDecimal(ucret),
-                    HESAP_ARAC_TIPI = entryAracTipi.SelectedIndex + 1,
-                    HesaplamaTipi = 4
-                };
+                    string ucret = entryUcret.Text;
+                    // Drops the last three characters, assuming the formatter leaves a " TL" suffix,
+                    // so "1.250,00 TL" becomes "1.250,00" before conversion. Text without that
+                    // suffix, or shorter than three characters, ends in the catch below.
+                    ucret = ucret.Substring(0, ucret.Length - 3);
 
-                // The loading popup is hidden only after the call returns, so an exception from
-                // the manager leaves it on screen.
-                await App.LoadingPopupGosterAsync();
-                SerbestMeslekMakbuzuInfo SerbestMeslekMakbuzuSonuc = await HesaplamaAraclariManager.SerbestMeslekMakbuzuHesaplama(GonderilenDeger);
-                await App.LoadingPopupGizleAsync();
+                    SerbestMeslekMakbuzuAramaInfo GonderilenDeger = new SerbestMeslekMakbuzuAramaInfo()
+                    {
+                        UCRET = Convert.ToDecimal(ucret),
+                        HESAP_ARAC_TIPI = entryAracTipi.SelectedIndex + 1,
+                        HesaplamaTipi = 4
+                    };
+
+                    await App.LoadingPopupGosterAsync();
+                    SerbestMeslekMakbuzuSonuc = await HesaplamaAraclariManager.SerbestMeslekMakbuzuHesaplama(GonderilenDeger);
+                    await App.LoadingPopupGizleAsync();
+                }
+                catch (Exception ex)
+                {
+                    await App.LoadingPopupGizleAsync();
+                    await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false), true);
+                    return;
+                }
 
                 // Labels are filled only on success; after a failure they keep the previous
                 // result.

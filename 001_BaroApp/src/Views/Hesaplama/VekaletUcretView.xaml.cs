@@ -27,13 +27,22 @@ namespace BaroApp.Views.Hesaplama
         private async void HesaplaClick(object sender, EventArgs e)
         {           
              string ucretTutar = entryAlacak.Text;
-             // Drops the last three characters, assuming the entry ends in the " TL" suffix the
-             // XAML default "0.00 TL" carries; text shorter than three characters makes Substring
-             // throw.
-             ucretTutar = ucretTutar.Substring(0, ucretTutar.Length - 3);
-             // Convert.ToDecimal parses with the current culture, so the separators left by
-             // ParaFormati must match it or the call throws.
-             IslemSonuc islemSonuc = await HesaplamaAraclariManager.VekaletHesaplama(new VekaletAramaInfo { TakipTutari = Convert.ToDecimal(ucretTutar), HesaplamaTipi = 1 });
+             IslemSonuc islemSonuc;
+             try
+             {
+                 // Drops the last three characters, assuming the entry ends in the " TL" suffix the
+                 // XAML default "0.00 TL" carries; shorter text makes Substring throw, and the
+                 // catch shows the error.
+                 ucretTutar = ucretTutar.Substring(0, ucretTutar.Length - 3);
+                 // Convert.ToDecimal parses with the current culture, so the separators left by
+                 // ParaFormati must match it or the call throws.
+                 islemSonuc = await HesaplamaAraclariManager.VekaletHesaplama(new VekaletAramaInfo { TakipTutari = Convert.ToDecimal(ucretTutar), HesaplamaTipi = 1 });
+             }
+             catch (Exception ex)
+             {
+                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false), true);
+                 return;
+             }
                 if (islemSonuc.basariDurumu)
                 {
                     // Rounds the service value to two decimals, e.g. 1234.567 becomes "1234.57

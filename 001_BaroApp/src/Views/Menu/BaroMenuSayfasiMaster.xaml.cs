@@ -55,7 +55,7 @@ namespace BaroApp.Views.Menu
             string kullaniciAdi = SecureStorage.GetAsync("KullaniciAdi").Result;
             string sifre = SecureStorage.GetAsync("Sifre").Result;
 
-            if (BeniHatirlaAyarlari.kullaniciGirisYaptiMi && !string.IsNullOrEmpty(kullaniciAdi) && !string.IsNullOrEmpty(kullaniciAdi))
+            if (BeniHatirlaAyarlari.kullaniciGirisYaptiMi && !string.IsNullOrEmpty(kullaniciAdi) && !string.IsNullOrEmpty(sifre))
             {
                 // The logout item has no SAYFA_YOLU. The selection handler catches id 1000 before
                 // any navigation.

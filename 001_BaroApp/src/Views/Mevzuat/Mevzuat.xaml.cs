@@ -67,8 +67,7 @@ namespace BaroApp.Views.Mevzuat
             }
             catch (Exception hata)
             {
-                // On failure the loading popup is not hidden by this method; the error popup is
-                // pushed on top of it.
+                await App.LoadingPopupGizleAsync();
                 await PopupNavigation.Instance.PushAsync(new IslemSonucPopup(hata.Message, EIslemSonucSimgesi.Basarisiz));
             }
         }

@@ -41,6 +41,7 @@ namespace BaroApp.Views.Yayinlar
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, Enums.EIslemSonucSimgesi.Basarisiz, false));
             }
         }

@@ -56,6 +56,7 @@ namespace BaroApp.Views.Yayinlar
             }
             catch (Exception exception)
             {
+                await App.LoadingPopupGizleAsync();
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new Views.Popup.IslemSonucIslemOnayEkranlari.IslemSonucPopup(exception.Message, Enums.EIslemSonucSimgesi.Basarisiz, false));
             }
         }

@@ -54,8 +54,7 @@ namespace BaroApp.Views.Yayinlar
 
                 await App.LoadingPopupGosterAsync();
                 list = await BaroMedyaManager.YayinlarGetir(yayinlarAramaInfo);
-                // If the fetch throws, this line is skipped and the loading popup is not hidden
-                // before the error popup.
+                // If the fetch throws, this line is skipped and the catch hides the loading popup.
                 await App.LoadingPopupGizleAsync();
 
                 ListeVeriKontrolu(yayinTipi);
@@ -77,6 +76,7 @@ namespace BaroApp.Views.Yayinlar
             }
             catch (Exception ex)
             {
+                await App.LoadingPopupGizleAsync();
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new IslemSonucPopup(ex.Message, EIslemSonucSimgesi.Basarisiz, false));
             }
         }

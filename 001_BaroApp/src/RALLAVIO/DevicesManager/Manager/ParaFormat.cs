@@ -30,8 +30,9 @@ namespace RALLAVIO.DevicesManager.Manager
             tutar = tutar.Replace(",", "");
             tutar = tutar.Replace(" ", "");
             tutar = tutar.Replace("TL", "");
+            // Short amounts are padded with zeros, so "" gives 0,00 and "5" gives 0,05.
+            tutar = tutar.PadLeft(3, '0');
             decimal deger;
-            // Needs at least two characters, or Insert throws.
             decimal.TryParse(tutar.Insert(tutar.Length - 2, ","), out deger);
             if (deger != 0)
             {
